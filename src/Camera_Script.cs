@@ -53,6 +53,7 @@ public class Camera_Script : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		UpdateTick ();
 		// Stage 1-7 skips following and edge clamping; the camera tracks obj on x only, offset by
 		// X.
 		if (Application.loadedLevelName == "1-7") {
@@ -145,6 +146,7 @@ public class Camera_Script : MonoBehaviour {
 
 	void OnGUI()
 	{
+		DrawFps ();
 	}
 
 	void DrawFps() {

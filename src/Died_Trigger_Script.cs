@@ -15,11 +15,10 @@ public class Died_Trigger_Script : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 		if (other.name == "Player") {
 			Player_Script._instance.Died ();
+			// The dying player is frozen: no velocity, no gravity.
+			Player_Script._instance.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, 0);
+			Player_Script._instance.GetComponent<Rigidbody2D> ().gravityScale = 0;
 		}
-		// Runs for any collider entering, not only the player, freezing the player's velocity and
-		// gravity.
-		Player_Script._instance.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, 0);
-		Player_Script._instance.GetComponent<Rigidbody2D> ().gravityScale = 0;
 
 	}
 

@@ -32,11 +32,9 @@ namespace DG.Tweening {
 
 		internal void SeekTotal (float t) {
 			int loop = duration > 0 ? (int)(t / duration) : 0;
-			float local = t - loop * duration;
-			if (loops >= 0 && loop >= loops) {
-				loop = loops - 1;
-				local = duration;
-			}
+			if (loops >= 0)
+				loop = Math.Min (loop, loops - 1);
+			float local = t >= Total ? duration : t - loop * duration;
 			Seek (yoyo && loop % 2 == 1 ? duration - local : local);
 		}
 
@@ -46,10 +44,9 @@ namespace DG.Tweening {
 
 		internal void Advance (float dt) {
 			elapsed += dt;
-			if (elapsed < Total) {
-				SeekTotal (elapsed);
+			SeekTotal (Math.Min (elapsed, Total));
+			if (elapsed < Total)
 				return;
-			}
 			ToEnd ();
 			Finish ();
 		}
