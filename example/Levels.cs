@@ -70,8 +70,8 @@ public static class Levels {
 		GameObject boss = Make ("Boss", null, 8, 0);
 		Trigger (boss).AddComponent<bOSS_Script> ();
 
-		Switch ("Trigger", "Untagged", Platform ("Trigger_On", "Trigger_On_Active", false), 2);
-		Switch ("Trigger2", "Trigger2", Platform ("Trigger_Off", "Untagged", true), 4);
+		Switch ("Trigger", "Untagged", Platform ("Trigger_On", "Trigger_On_Active", false, 2), 2);
+		Switch ("Trigger2", "Trigger2", Platform ("Trigger_Off", "Untagged", true, 4), 4);
 
 		GameObject blocks = Make ("Blocks", null, 5, 0);
 		for (int i = 1; i <= 3; i++) {
@@ -142,8 +142,8 @@ public static class Levels {
 		trigger.AddComponent<Trigger_Script> ().Trigger_On = platform;
 	}
 
-	static Trigger_On_Script Platform (string name, string tag, bool shown) {
-		GameObject platform = Make (name, null, 0, 1, 0, shown, tag);
+	static Trigger_On_Script Platform (string name, string tag, bool shown, float x) {
+		GameObject platform = Make (name, null, x, 1, 0, shown, tag);
 		platform.AddComponent<SpriteRenderer> ().color = new Color (1, 1, 1, shown ? 1 : 0);
 		platform.AddComponent<BoxCollider2D> ();
 		return platform.AddComponent<Trigger_On_Script> ();

@@ -31,8 +31,8 @@ public static class Host {
 		string said = "";
 		try {
 			said = Command (words);
-		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) {
-			said = "usage: press KEY | release | click PATH | touch PATH PATH | part PATH PATH | move PATH X Y | wait N | show PATH";
+		} catch (Exception e) when (e is FormatException || e is OverflowException || e is IndexOutOfRangeException || e is ArgumentException) {
+			said = "usage: press KEY | release | click PATH | touch PATH PATH | part PATH PATH | move PATH X Y | wait N | show PATH\n";
 		}
 		return said + Status ();
 	}

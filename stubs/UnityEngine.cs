@@ -117,7 +117,7 @@ namespace UnityEngine {
 	public class Component {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public string name { get { return gameObject.name; } }
 		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
 	}

@@ -18,6 +18,8 @@ public class PlayTests : Play {
 		Assert.Equal (0f, Velocity.y);
 		Do ("release", "touch game/Player/Foot Ground", "wait 1", "press K", "wait 2");
 		Assert.Equal (3f, Velocity.y);
+		Assert.True (Playing ("game/Player/Foot"));
+		Assert.True (Find ("game/Player/Foot/CFXM_Hit_C White").GetComponent<ParticleSystem> ().isPlaying);
 	}
 
 	[Fact]
