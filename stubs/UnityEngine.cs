@@ -330,9 +330,10 @@ namespace UnityEngine {
 
 		// Start runs once, before a script's first update; the rest only on started scripts.
 		static void Each (string message) {
+			bool start = message == "Start";
 			foreach (GameObject go in objects.ToArray ()) {
 				foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour> ().ToArray ()) {
-					if (!m.enabled || !go.activeInHierarchy || m.started != (message != "Start"))
+					if (!m.enabled || !go.activeInHierarchy || m.started == start)
 						continue;
 					m.started = true;
 					m.Call (message, null);
