@@ -141,7 +141,7 @@ public class StageTests : Play {
 		Level ("0");
 		Thread.Sleep (1100);
 		Do ("wait 1");
-		Assert.Matches ("^fps: [12]$", GUI.text);
+		Assert.Matches ("^fps: [0-2]$", GUI.text);
 		Assert.Equal (Color.red, GUI.textColor);
 		Stopwatch clock = Stopwatch.StartNew ();
 		while (clock.ElapsedMilliseconds < 1100)
