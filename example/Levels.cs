@@ -76,9 +76,10 @@ public static class Levels {
 		GameObject blocks = Make ("Blocks", null, 5, 0);
 		for (int i = 1; i <= 3; i++) {
 			GameObject block = Make (i.ToString (), blocks, i, 0, 0, i == 1, "Trigger_Block");
-			Trigger (block).AddComponent<SpriteRenderer> ().color = new Color (1, 1, 1, i == 1 ? 1 : 0);
+			Color shade = new Color (1, 1, 1, i == 1 ? 1 : 0);
+			Trigger (block).AddComponent<SpriteRenderer> ().color = shade;
 			block.AddComponent<AudioSource> ();
-			Make ("Sprite", Make ("Frame", block)).AddComponent<SpriteRenderer> ().color = new Color (1, 1, 1, i == 1 ? 1 : 0);
+			Make ("Sprite", Make ("Frame", block)).AddComponent<SpriteRenderer> ().color = shade;
 		}
 		blocks.AddComponent<Trigger_Block_Script> ();
 

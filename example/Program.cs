@@ -19,8 +19,7 @@ public static class Host {
 
 	public static void Start () {
 		Application.SetLevelBuilder (Levels.Build);
-		foreach (KeyCode key in Enum.GetValues (typeof (KeyCode)))
-			Input.SetKey (key, false);
+		ReleaseKeys ();
 		Application.LoadLevel ("MainScene");
 		Frames (2);
 	}
@@ -41,8 +40,7 @@ public static class Host {
 		if (words.Length == 0)
 			return "";
 		if (words [0] == "release") {
-			foreach (KeyCode key in Enum.GetValues (typeof (KeyCode)))
-				Input.SetKey (key, false);
+			ReleaseKeys ();
 			return "";
 		}
 		if (words [0] == "press") {
@@ -83,6 +81,11 @@ public static class Host {
 			return "";
 		}
 		throw new ArgumentException ();
+	}
+
+	static void ReleaseKeys () {
+		foreach (KeyCode key in Enum.GetValues (typeof (KeyCode)))
+			Input.SetKey (key, false);
 	}
 
 	static float Number (string text) {
