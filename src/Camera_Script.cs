@@ -78,10 +78,10 @@ public class Camera_Script : MonoBehaviour {
 	void CameraFollow(){
 		float x = Player_Script._instance.transform.position.x;
 		float y = Player_Script._instance.transform.position.y;
-		Vector3 pos = new Vector3 (Player_Script._instance.transform.position.x, Player_Script._instance.transform.position.y, transform.position.z);
 
 		if (x < -0.58f)
 			x = -0.58f;
+		Vector3 pos = new Vector3 (x, y, transform.position.z);
 		
 		// Lerp factor deltaTime*3 covers about 5% of the gap per frame at 60 fps, giving a
 		// smoothed follow.

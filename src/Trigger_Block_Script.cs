@@ -3,10 +3,11 @@ using DG.Tweening;
 
 public class Trigger_Block_Script : MonoBehaviour {
 
-	int max;
+	int max, shown;
 	// Use this for initialization
 	void Start () {
 		max = transform.childCount;
+		shown = max;
 
 
 	}
@@ -21,10 +22,12 @@ public class Trigger_Block_Script : MonoBehaviour {
 		else{n=m+1;}
 		for(int i=0;i!=n;i++)
 		{
-			// Only inactive children fade in and play sound, so calling again with the same m does
-			// nothing.
-			if(!transform.GetChild(i).gameObject.activeSelf){
+			// Only inactive children and those still fading out (past the last call's count) fade in
+			// and play sound, so calling again with the same m does nothing.
+			if(!transform.GetChild(i).gameObject.activeSelf || i>=shown){
 			transform.GetChild(i).gameObject.SetActive(true);
+				transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().DOKill();
+				transform.GetChild(i).GetChild(0).GetChild(0).GetComponent<SpriteRenderer>().DOKill();
 
 				transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().DOFade(1,1);
 				transform.GetChild(i).GetChild(0).GetChild(0).GetComponent<SpriteRenderer>().DOFade(1,1);
@@ -38,6 +41,7 @@ public class Trigger_Block_Script : MonoBehaviour {
 			if(transform.GetChild(i).gameObject.activeSelf)
 			{DoFadeOutTween(i);}
 		}
+		shown = n;
 		
 	}
 

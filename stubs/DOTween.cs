@@ -24,6 +24,7 @@ namespace DG.Tweening {
 		internal int loops = 1;
 		internal bool yoyo, done;
 		internal TweenCallback onComplete;
+		internal Component target;
 
 		internal float Total { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
 
@@ -123,7 +124,7 @@ namespace DG.Tweening {
 		internal static List<Tween> running = new List<Tween> ();
 
 		public static Tweener To (DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) {
-			return Make (duration, () => getter (), x => setter (x), endValue, Lerp);
+			return Make (null, duration, () => getter (), x => setter (x), endValue, Lerp);
 		}
 
 		public static Sequence Sequence () {
@@ -141,11 +142,13 @@ namespace DG.Tweening {
 			running = new List<Tween> ();
 		}
 
-		internal static Tweener Make<T> (float duration, Func<T> get, Action<T> set, T end, Func<T, T, float, T> lerp) {
-			return new Tweener (duration, () => {
+		internal static Tweener Make<T> (Component target, float duration, Func<T> get, Action<T> set, T end, Func<T, T, float, T> lerp) {
+			Tweener tween = new Tweener (duration, () => {
 				T start = get ();
 				return p => set (lerp (start, end, p));
 			});
+			tween.target = target;
+			return tween;
 		}
 
 		internal static float Lerp (float a, float b, float p) {
@@ -156,31 +159,38 @@ namespace DG.Tweening {
 	public static class ShortcutExtensions {
 
 		public static Tweener DOScale (this Transform t, float endValue, float duration) {
-			return DOTween.Make (duration, () => t.localScale, v => t.localScale = v, new Vector3 (endValue, endValue, endValue), Vector3.Lerp);
+			return DOTween.Make (t, duration, () => t.localScale, v => t.localScale = v, new Vector3 (endValue, endValue, endValue), Vector3.Lerp);
 		}
 
 		public static Tweener DOScaleY (this Transform t, float endValue, float duration) {
-			return DOTween.Make (duration, () => t.localScale.y, y => t.localScale = new Vector3 (t.localScale.x, y, t.localScale.z), endValue, DOTween.Lerp);
+			return DOTween.Make (t, duration, () => t.localScale.y, y => t.localScale = new Vector3 (t.localScale.x, y, t.localScale.z), endValue, DOTween.Lerp);
 		}
 
 		public static Tweener DOLocalRotate (this Transform t, Vector3 endValue, float duration) {
-			return DOTween.Make (duration, () => t.localEulerAngles, v => t.localEulerAngles = v, endValue, Vector3.Lerp);
+			return DOTween.Make (t, duration, () => t.localEulerAngles, v => t.localEulerAngles = v, endValue, Vector3.Lerp);
 		}
 
 		public static Tweener DOLocalMoveX (this Transform t, float endValue, float duration) {
-			return DOTween.Make (duration, () => t.localPosition.x, x => t.localPosition = new Vector3 (x, t.localPosition.y, t.localPosition.z), endValue, DOTween.Lerp);
+			return DOTween.Make (t, duration, () => t.localPosition.x, x => t.localPosition = new Vector3 (x, t.localPosition.y, t.localPosition.z), endValue, DOTween.Lerp);
 		}
 
 		public static Tweener DOLocalMoveY (this Transform t, float endValue, float duration) {
-			return DOTween.Make (duration, () => t.localPosition.y, y => t.localPosition = new Vector3 (t.localPosition.x, y, t.localPosition.z), endValue, DOTween.Lerp);
+			return DOTween.Make (t, duration, () => t.localPosition.y, y => t.localPosition = new Vector3 (t.localPosition.x, y, t.localPosition.z), endValue, DOTween.Lerp);
 		}
 
 		public static Tweener DOFade (this SpriteRenderer s, float endValue, float duration) {
-			return DOTween.Make (duration, () => s.color.a, a => s.color = new Color (s.color.r, s.color.g, s.color.b, a), endValue, DOTween.Lerp);
+			return DOTween.Make (s, duration, () => s.color.a, a => s.color = new Color (s.color.r, s.color.g, s.color.b, a), endValue, DOTween.Lerp);
 		}
 
 		public static Tweener DOColor (this SpriteRenderer s, Color endValue, float duration) {
-			return DOTween.Make (duration, () => s.color, c => s.color = c, endValue, (a, b, p) => new Color (DOTween.Lerp (a.r, b.r, p), DOTween.Lerp (a.g, b.g, p), DOTween.Lerp (a.b, b.b, p), DOTween.Lerp (a.a, b.a, p)));
+			return DOTween.Make (s, duration, () => s.color, c => s.color = c, endValue, (a, b, p) => new Color (DOTween.Lerp (a.r, b.r, p), DOTween.Lerp (a.g, b.g, p), DOTween.Lerp (a.b, b.b, p), DOTween.Lerp (a.a, b.a, p)));
+		}
+
+		// Stops the target's tweens where they are, without their OnComplete.
+		public static void DOKill (this Component target) {
+			foreach (Tween t in DOTween.running)
+				if (t.target == target)
+					t.done = true;
 		}
 
 		public static T SetEase<T> (this T t, Ease ease) where T : Tween {

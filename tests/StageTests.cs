@@ -45,6 +45,9 @@ public class StageTests : Play {
 	public void DoorSavesAndLoadsTheNextStage () {
 		Level ("1-1");
 		Player.LightName = "1-1 light";
+		Do ("touch game/Shadow End/1-2", "touch game/Player/Foot End/1-2");
+		Assert.True (Player.Lived);
+		Assert.Equal (0, Data.StageMap ["1-2"]);
 		Do ("touch game/Player End/1-2");
 		Assert.Equal (1, Data.StageMap ["1-2"]);
 		Assert.Equal ("1-2", PlayerPrefs.GetString ("Current_Stage"));
@@ -100,6 +103,10 @@ public class StageTests : Play {
 		Do ("touch game/Player/Foot Blocks/1", "wait 61");
 		Assert.False (Active ("Blocks/3"));
 		Assert.True (Active ("Blocks/2"));
+		Do ("touch game/Player/Foot Blocks/3", "wait 61", "touch game/Player/Foot Blocks/1", "wait 30", "touch game/Player/Foot Blocks/3", "wait 61");
+		Assert.True (Active ("Blocks/3"));
+		Assert.Equal (1f, ColorOf ("Blocks/3").a);
+		Assert.Equal (1f, ColorOf ("Blocks/3/Frame/Sprite").a);
 	}
 
 	[Fact]
