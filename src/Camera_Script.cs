@@ -166,17 +166,16 @@ public class Camera_Script : MonoBehaviour {
 	void UpdateTick()
 	{
 		mFrameCount++;
-		long eslapTickNow = TickToMilliSec (System.DateTime.Now.Ticks);
+		long nowMilliSec = TickToMilliSec (System.DateTime.Now.Ticks);
 		if (mLastFrameTime == 0) {
 			mLastFrameTime = TickToMilliSec (System.DateTime.Now.Ticks);
 		}
 
 		// FPS is averaged over at least one second: 61 frames in 1016 ms gives 60.
-		if ( eslapTickNow - mLastFrameTime >= 1000) {
-			long fps = (long)(mFrameCount * 1.0f / ((eslapTickNow - mLastFrameTime) / 1000f)); 
-			mLastFps = fps;
+		if ( nowMilliSec - mLastFrameTime >= 1000) {
+			mLastFps = (long)(mFrameCount / ((nowMilliSec - mLastFrameTime) / 1000f)); 
 			mFrameCount = 0;
-			mLastFrameTime = eslapTickNow;
+			mLastFrameTime = nowMilliSec;
 		}
 	}
 
