@@ -4,11 +4,11 @@ public class Trigger_On_Script : MonoBehaviour {
 
 	bool Active;
 	bool state;
-	Color a;
+	Color startColor;
 	Tween tween;
 	// Use this for initialization
 	void Start () {
-	 a = GetComponent<SpriteRenderer>().color;
+	 startColor = GetComponent<SpriteRenderer>().color;
 	}
 	
 	// Update is called once per frame

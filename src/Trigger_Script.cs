@@ -4,8 +4,8 @@ public class Trigger_Script : MonoBehaviour {
 
 	public Trigger_On_Script Trigger_On;
 
-	bool P1;
-	bool S1;
+	bool playerOn;
+	bool shadowOn;
 	Color lastColor;
 	// Use this for initialization
 
@@ -25,7 +25,7 @@ public class Trigger_Script : MonoBehaviour {
 		if (tag=="Trigger2"){return;}
 		// The switch stays pressed while either the player or the shadow is on it, and is released
 		// only when both have left.
-		if (P1 || S1) {
+		if (playerOn || shadowOn) {
 						transform.FindChild ("Body").FindChild ("TriggerBody").GetComponent<SpriteRenderer> ().color = Color.red;
 			Trigger_On.Trigger_On1();
 				} else {
@@ -40,8 +40,8 @@ public class Trigger_Script : MonoBehaviour {
 
 	void OnTriggerExit2D(Collider2D other)
 	{if (tag=="Trigger2"){return;}
-		if (other.name == "Player") { P1 = false; }
-		if (other.name == "Shadow") { S1 = false; }
+		if (other.name == "Player") { playerOn = false; }
+		if (other.name == "Shadow") { shadowOn = false; }
 	}
 
 	void OnTriggerEnter2D(Collider2D other)
@@ -53,7 +53,7 @@ public class Trigger_Script : MonoBehaviour {
 					gameObject.SetActive(false);}
 				return;
 		}
-		if (other.name == "Player") {P1 = true; }
-		if (other.name == "Shadow") { S1 = true; }
+		if (other.name == "Player") {playerOn = true; }
+		if (other.name == "Shadow") { shadowOn = true; }
 	}
 }
