@@ -92,8 +92,8 @@ public static class Host {
 		return float.Parse (text, CultureInfo.InvariantCulture);
 	}
 
-	// The one piece of physics a job needs: a body, or its foot, that touches a solid collider stops
-	// falling or rising.
+	// The one piece of physics the scripts need: a body, or its foot, that touches a solid collider
+	// stops falling or rising.
 	static void Land (GameObject a, GameObject b) {
 		Rigidbody2D body = a.GetComponent<Rigidbody2D> ();
 		if (body == null && a.transform.parent != null)

@@ -6,7 +6,7 @@ public class Red_Button_Script : MonoBehaviour {
 
 
 	/// <summary>
-	/// Stored in Start but not read by any shown code.
+	/// Stored in Start; nothing reads it.
 	/// </summary>
 	private float Position_Y;
 
