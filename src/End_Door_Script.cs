@@ -20,11 +20,12 @@ public class End_Door_Script : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 		// Only the player uses a door. A door named "2" returns to the menu; any other door's name is
 		// the scene loaded next and the stage saved.
-		if (other.name == "Player" && name == "2"){
+		if (other.name != "Player")
+			return;
+		if (name == "2"){
 			Application.LoadLevel ("MainScene");
 			return;
 		}
-		if (other.name == "Player")
-			Player_Script._instance.Clear (gameObject.name);
+		Player_Script._instance.Clear (gameObject.name);
 	}
 }
