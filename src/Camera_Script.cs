@@ -168,7 +168,7 @@ public class Camera_Script : MonoBehaviour {
 		mFrameCount++;
 		long nowMilliSec = TickToMilliSec (System.DateTime.Now.Ticks);
 		if (mLastFrameTime == 0) {
-			mLastFrameTime = TickToMilliSec (System.DateTime.Now.Ticks);
+			mLastFrameTime = nowMilliSec;
 		}
 
 		// FPS is averaged over at least one second: 61 frames in 1016 ms gives 60.
